@@ -1,0 +1,60 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class DancePeople : MonoBehaviour {
+    public string[] danceArray;
+    public Transform[] walkPoints;
+    public int nowPoint;
+    public bool walkToTarget;
+    public Animator police;
+    public Animator people;
+	// Use this for initialization
+	void Start () {
+        PlayDance();
+	}
+    void PlayDance()
+    {
+        
+        
+    }
+    /// <summary>
+    /// points needs at least two entries: it starts at index 0 and walks to index 1 over 2 seconds.
+    /// </summary>
+    public void WalkToTarget(Transform[] points)
+    {
+        walkPoints = points;
+        walkToTarget = true;
+        // A new Vector3 is built so the position is copied from the waypoint.
+        transform.position = new Vector3(walkPoints[0].position.x, walkPoints[0].position.y, walkPoints[0].position.z);
+        people.transform.localEulerAngles = Vector3.zero;
+        police.transform.localEulerAngles = Vector3.zero;
+        police.Play("IdleWalk");
+        people.Play("WalkSad");
+        transform.forward = (points[1].position - points[0].position).normalized;
+        transform.DOMove(points[1].position, 2f).SetEase(Ease.Linear).OnComplete(OnWalkOver);
+
+    }
+    void OnWalkOver()
+    {
+        MasterAudio.PlaySound("Door");
+        police.GetComponent<Animator>().CrossFade("IdleStand", 0.5f);
+        // The passenger sinks one unit relative to where it is, as if boarding.
+        people.transform.DOMoveY(-1, 2f).SetEase(Ease.Linear).SetRelative();
+        Invoke ("OnWalkOver2",0.5f);
+    }
+    void OnWalkOver2()
+    {
+        people.gameObject.SetActive(false);
+        // Expects a sibling named ParkArea under the same parent; it is hidden once boarding ends.
+        transform.parent.FindChild("ParkArea").gameObject.SetActive(false);
+        // Lets CarParkGameRule give control back and count the good.
+        NotificationCenter.DefaultCenter.PostNotification(this, "BusPeopleGoInOver");
+    }
+    void SetSpeed()
+    {
+        GetComponent<Animator>().speed = 1 ;
+    }
+	// Update is called once per frame
+	void Update () {
+	}
+}
