@@ -82,7 +82,7 @@ public class CarParkGameRule : MonoBehaviour {
         GameObject startPoint = GameObject.Find("CarStartPoint");
         if (userCar == null)
         {
-            GameObject car = (GameObject)Instantiate(Resources.Load("Bus/" + Main.Sington().GetUserData().nowcar));
+            GameObject car = (GameObject)Instantiate(Resources.Load("Bus/" + Main.Sington().GetUserData().nowcar), startPoint.transform.position, startPoint.transform.rotation);
             userCar = car.GetComponent<RCCCarControllerV2>();
             followCamera.target = car.transform;
         }
