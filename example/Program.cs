@@ -84,7 +84,7 @@ public static class Program
         ui.gameRule = rule;
         rule.cameraList = new[] { "Camera1", "Camera3" };
         rule.peoples = new[] { new Material(), new Material(), new Material() };
-        rule.skinList = new List<Texture> { new Texture { name = "Skin1" }, new Texture { name = "Skin2" }, new Texture { name = "Skin3" }, new Texture { name = "Skin4" } };
+        rule.skinList = Enumerable.Range(1, 4).Select(i => new Texture { name = "Skin" + i }).ToList();
 
         BusParkMission stop = Add<BusParkMission>("BusStop");
         stop.info = Add<BusRoadInfo>("Road", stop.gameObject);
@@ -122,8 +122,7 @@ public static class Program
         Console.WriteLine("Passenger boarded: time " + ui.gameTimeText.text + ", goods " + ui.goodText.text);
         NotificationCenter.DefaultCenter.PostNotification(null, "MissionComplete");
         Engine.Step(5);
-        Console.WriteLine("Level complete: star coins " + ui.starBonue.text + " (" + ui.starInfo.text + "), goods coins "
-            + ui.timeBonus.text + " (" + ui.timeInfo.text + "), total " + ui.totalBonus.text
-            + ", balance " + global::Main.Sington().GetUserData().money);
+        Console.WriteLine("Win: stars " + ui.starInfo.text + " = " + ui.starBonue.text + ", goods " + ui.timeInfo.text
+            + " = " + ui.timeBonus.text + ", total " + ui.totalBonus.text);
     }
 }

@@ -6,7 +6,7 @@ namespace UnityStandardAssets.CrossPlatformInput;
 
 public static class CrossPlatformInputManager
 {
-    static Dictionary<string, float> axes = new Dictionary<string, float>();
+    static Dictionary<string, float> axes = new();
     public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
     public static void SetAxis(string name, float value) => axes[name] = value;
 }

@@ -58,7 +58,7 @@ public class Tween
 
 public class Sequence : Tween
 {
-    List<Tween> items = new List<Tween>();
+    List<Tween> items = new();
     public Sequence()
     {
         set = p =>
@@ -84,7 +84,7 @@ public class Sequence : Tween
 
 public static class DOTween
 {
-    internal static List<Tween> tweens = new List<Tween>();
+    internal static List<Tween> tweens = new();
     static GameObject driver;
 
     internal static Tween Add(Tween t)

@@ -11,7 +11,7 @@ namespace UnityEngine;
 public class Object
 {
     internal bool dead;
-    static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+    static List<(GameObject g, float due)> destroys = new();
     public virtual string name { get; set; }
 
     static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.dead;
@@ -27,9 +27,10 @@ public class Object
         copy.transform.rotation = rotation;
         return copy;
     }
+    // Only GameObjects are destroyed here; it is done at the end of the frame.
     public static void Destroy(Object o, float t = 0)
     {
-        if (o != null) destroys.Add(new KeyValuePair<Object, float>(o, Engine.time + t));
+        if (o != null) destroys.Add(((GameObject)o, Engine.time + t));
     }
     public static void DontDestroyOnLoad(Object target) => ((GameObject)target).keep = true;
     public static T[] FindObjectsOfType<T>() where T : Component =>
@@ -37,19 +38,18 @@ public class Object
 
     internal static void DestroyDue()
     {
-        foreach (var d in destroys.Where(d => d.Value <= Engine.time).ToList())
+        foreach (var d in destroys.Where(d => d.due <= Engine.time).ToList())
         {
             destroys.Remove(d);
-            d.Key.Kill();
+            d.g.Kill();
         }
     }
-    internal virtual void Kill() => dead = true;
     internal Object Copy() => (Object)MemberwiseClone();
 }
 
 public class GameObject : Object
 {
-    internal List<Component> components = new List<Component>();
+    internal List<Component> components = new();
     internal bool keep;
     public Transform transform;
     public string tag = "Untagged";
@@ -101,7 +101,7 @@ public class GameObject : Object
         Engine.objects.Remove(this);
         foreach (Transform child in transform.children) child.gameObject.Unlist();
     }
-    internal override void Kill()
+    internal void Kill()
     {
         dead = true;
         Engine.objects.Remove(this);
@@ -119,11 +119,6 @@ public class Component : Object
     public T GetComponentInChildren<T>() where T : Component =>
         GetComponent<T>() ?? transform.children.Select(c => c.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
     public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-    internal override void Kill()
-    {
-        dead = true;
-        gameObject.components.Remove(this);
-    }
 }
 
 public class MonoBehaviour : Component
@@ -147,7 +142,7 @@ public class Transform : Component
     public Vector3 position;
     public Quaternion rotation = Quaternion.identity;
     public Vector3 localScale = Vector3.one;
-    internal List<Transform> children = new List<Transform>();
+    internal List<Transform> children = new();
     Transform parentTransform;
     public Transform parent
     {
@@ -181,12 +176,11 @@ public struct Vector3
     public static Vector3 forward => new Vector3(0, 0, 1);
     public static Vector3 up => new Vector3(0, 1, 0);
     public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-    public Vector3 normalized => magnitude > 0 ? this / magnitude : zero;
+    public Vector3 normalized => magnitude > 0 ? this * (1 / magnitude) : zero;
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator -(Vector3 a) => a * -1;
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-    public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 }
@@ -225,19 +219,13 @@ public struct Quaternion
         Vector3 f = forward.normalized;
         return Euler(new Vector3((float)-Math.Asin(f.y) * Mathf.Rad2Deg, (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg, 0));
     }
-    public static float Angle(Quaternion a, Quaternion b)
-    {
-        float d = Math.Min(Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w), 1);
-        return (float)Math.Acos(d) * 2 * Mathf.Rad2Deg;
-    }
     public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
     {
-        float angle = Angle(from, to);
-        if (angle <= maxDegreesDelta) return to;
-        float t = maxDegreesDelta / angle;
         float d = from.x * to.x + from.y * to.y + from.z * to.z + from.w * to.w;
         if (d < 0) to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-        float th = (float)Math.Acos(Math.Abs(d)), s = (float)Math.Sin(th);
+        float th = (float)Math.Acos(Math.Min(Math.Abs(d), 1)), angle = th * 2 * Mathf.Rad2Deg;
+        if (angle <= maxDegreesDelta) return to;
+        float t = maxDegreesDelta / angle, s = (float)Math.Sin(th);
         float a = (float)Math.Sin((1 - t) * th) / s, b = (float)Math.Sin(t * th) / s;
         return new Quaternion(a * from.x + b * to.x, a * from.y + b * to.y, a * from.z + b * to.z, a * from.w + b * to.w);
     }
@@ -287,7 +275,7 @@ public static class Random
 
 public static class Time
 {
-    public static float deltaTime, unscaledDeltaTime, timeScale = 1;
+    public static float deltaTime, unscaledDeltaTime = 0.02f, timeScale = 1;
 }
 
 public static class Debug
@@ -310,14 +298,14 @@ public static class Application
 
 public static class PlayerPrefs
 {
-    static Dictionary<string, int> ints = new Dictionary<string, int>();
+    static Dictionary<string, int> ints = new();
     public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int v) ? v : defaultValue;
     public static void SetInt(string key, int value) => ints[key] = value;
 }
 
 public static class Resources
 {
-    static Dictionary<string, GameObject> assets = new Dictionary<string, GameObject>();
+    static Dictionary<string, GameObject> assets = new();
     // The host registers an asset under its path, as the project's Resources folder would hold it.
     public static void Add(string path, GameObject asset)
     {
@@ -343,7 +331,7 @@ public class Texture : Object { }
 
 public class Material : Object
 {
-    Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+    Dictionary<string, Texture> textures = new();
     public Color color = new Color(1, 1, 1);
     public void SetTexture(string name, Texture value) => textures[name] = value;
     public Texture GetTexture(string name) => textures[name];
@@ -373,23 +361,20 @@ public class Animator : Component
     public void CrossFade(string stateName, float transitionDuration) => state = stateName;
 }
 
-// The host's frame loop.
+// The host's frame loop: frames of 0.02 s, as DESIGN.md describes them.
 public static class Engine
 {
-    internal static List<GameObject> objects = new List<GameObject>();
-    internal static List<(MonoBehaviour b, string method, float due, float rate)> invokes =
-        new List<(MonoBehaviour b, string method, float due, float rate)>();
+    internal static List<GameObject> objects = new();
+    internal static List<(MonoBehaviour b, string method, float due, float rate)> invokes = new();
     internal static float time;
 
-    // Runs frames of 0.02 s until the given seconds have passed.
     public static void Step(float seconds)
     {
         for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Frame();
     }
     static void Frame()
     {
-        Time.unscaledDeltaTime = 0.02f;
-        Time.deltaTime = 0.02f * Time.timeScale;
+        Time.deltaTime = Time.unscaledDeltaTime * Time.timeScale;
         time += Time.deltaTime;
         MonoBehaviour[] live = Object.FindObjectsOfType<MonoBehaviour>();
         foreach (MonoBehaviour b in live.Where(b => !b.awoken))
