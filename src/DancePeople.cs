@@ -14,8 +14,7 @@ public class DancePeople : MonoBehaviour {
 	}
     void PlayDance()
     {
-        
-        
+        people.Play(danceArray[Random.Range(0, danceArray.Length)]);
     }
     /// <summary>
     /// points needs at least two entries: it starts at index 0 and walks to index 1 over 2 seconds.
