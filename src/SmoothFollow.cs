@@ -27,14 +27,18 @@ public class SmoothFollow : MonoBehaviour {
     /// </summary>
     public void ChangeCameraByNameWithFade(string name, float fadeTime, float holdTime)
     {
-        DOTween.To(() => fade.color, c => fade.color = c, new Color(0, 0, 0, 1), fadeTime).OnComplete(delegate()
+        FadeTo(1, fadeTime).OnComplete(delegate()
         {
             ChangeCameraByName(name);
             DOVirtual.DelayedCall(holdTime, delegate()
             {
-                DOTween.To(() => fade.color, c => fade.color = c, new Color(0, 0, 0, 0), fadeTime);
+                FadeTo(0, fadeTime);
             });
         });
+    }
+    Tween FadeTo(float alpha, float time)
+    {
+        return DOTween.To(() => fade.color, c => fade.color = c, new Color(0, 0, 0, alpha), time);
     }
     void LateUpdate()
     {

@@ -8,16 +8,17 @@ using DG.Tweening;
 public class UITween : MonoBehaviour {
     public static void ShowTween(string name)
     {
-        foreach (UITween tween in Named(name))
-        {
-            tween.transform.DOScale(Vector3.one, 0.3f);
-        }
+        ScaleTo(name, Vector3.one);
     }
     public static void HideTween(string name)
     {
+        ScaleTo(name, Vector3.zero);
+    }
+    static void ScaleTo(string name, Vector3 scale)
+    {
         foreach (UITween tween in Named(name))
         {
-            tween.transform.DOScale(Vector3.zero, 0.3f);
+            tween.transform.DOScale(scale, 0.3f);
         }
     }
     public static void SetTweenHide(string name)
