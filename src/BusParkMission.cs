@@ -22,8 +22,7 @@ public class BusParkMission : MonoBehaviour {
         UITween.ShowTween("Door");
         MasterAudio.PlaySound("Door");
         Destroy(list[0].gameObject);
-        Destroy(gameObject);
-        // Destroy runs at end of frame, so the scale is zeroed to hide the object at once.
+        // The stop is hidden at once; Update destroys it once every passenger has gone.
         transform.localScale = Vector3.zero;
     }
     void Over()

@@ -162,10 +162,10 @@ public class LevelTests : GameTest
         Assert.Equal("1/1", ui.goodText.text);
 
         stop.SendMessage("NextPeople");
-        Engine.Step(2.6f);
+        Engine.Step(1);
         stop.SendMessage("ParkOK", rule.userCar.gameObject);
         Assert.Equal(0, stop.transform.localScale.x);
-        Engine.Step(0.5f);
+        Engine.Step(2);
         Assert.True(stop == null && people[0] == null);
         Assert.Equal("3/1", ui.goodText.text);
         Assert.Equal(new float[] { 1, 0 }, new[] { Scale("Door"), Scale("OpenBusDoor") });
