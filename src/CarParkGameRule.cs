@@ -222,24 +222,23 @@ public class CarParkGameRule : MonoBehaviour {
         UITween.SetTweenHide("Star2");
         UITween.SetTweenHide("Star3");
         int r = 0;
-        // This local is the UI reveal delay, not the level timer; each star adds 0.3 s, so three
-        // stars show "winOver" after 1.9 s.
-        float time = 1f;
+        // Each star adds 0.3 s to the reveal delay, so three stars show "winOver" after 1.9 s.
+        float delay = 1f;
         Debug.Log(Main.Sington().GetNowLevelData(level).g3st);
         Debug.Log(level);
-        if(this.time>Main.Sington().GetNowLevelData(level).g3st)
+        if(time>Main.Sington().GetNowLevelData(level).g3st)
         {
-            time += 0.3f;
+            delay += 0.3f;
             r++;
         }
         if(nowGoods == totalGood)
         {
-            time +=0.3f;
+            delay +=0.3f;
             r++;
         }
-        if(this.time >Main.Sington().GetNowLevelData(level).g2st)
+        if(time >Main.Sington().GetNowLevelData(level).g2st)
         {
-            time += 0.3f;
+            delay += 0.3f;
             r ++;
         }
         for(int i=0;i<r;i++)
@@ -269,11 +268,11 @@ public class CarParkGameRule : MonoBehaviour {
         uiCtrl.SetWinInfo(moneyAdd, nowGoods * 250, "x" + nowMoney + "    x" + Main.Sington().GetNowLevelData(level).money, "x" + nowGoods + "    x250");
         // Each collected good also pays 250 coins, whatever the star count.
         Main.Sington().GetUserData().money += moneyAdd + nowGoods * 250;
-        DOVirtual.DelayedCall(time, delegate()
+        DOVirtual.DelayedCall(delay, delegate()
         {
             UITween.ShowTween("winOver");
         });
-        DOVirtual.DelayedCall(time + 1f, delegate()
+        DOVirtual.DelayedCall(delay + 1f, delegate()
         {
             WelbeVel.Rateme.RatemeLevelHandler.GetInstance().CompleteLevel(level.ToString(), delegate()
             {
