@@ -23,8 +23,7 @@ public class DancePeople : MonoBehaviour {
     {
         walkPoints = points;
         walkToTarget = true;
-        // A new Vector3 is built so the position is copied from the waypoint.
-        transform.position = new Vector3(walkPoints[0].position.x, walkPoints[0].position.y, walkPoints[0].position.z);
+        transform.position = walkPoints[0].position;
         people.transform.localEulerAngles = Vector3.zero;
         police.transform.localEulerAngles = Vector3.zero;
         police.Play("IdleWalk");
@@ -36,7 +35,7 @@ public class DancePeople : MonoBehaviour {
     void OnWalkOver()
     {
         MasterAudio.PlaySound("Door");
-        police.GetComponent<Animator>().CrossFade("IdleStand", 0.5f);
+        police.CrossFade("IdleStand", 0.5f);
         // The passenger sinks one unit relative to where it is, as if boarding.
         people.transform.DOMoveY(-1, 2f).SetEase(Ease.Linear).SetRelative();
         Invoke ("OnWalkOver2",0.5f);
